@@ -1,0 +1,170 @@
+using UnityEngine;
+
+/// <summary>
+/// Same behaviour as EnemyAINavMesh but with a different walk clip and no ragdoll on death.
+/// </summary>
+public class EnemyAINavMeshLevel1 : MonoBehaviour {
+	
+	public GameObject player;
+	public GameObject[] waypoints;
+	public int totalWaypoints;
+	public int currentWayPoint;
+	public float currentWaypointDistance;
+	public float rotationSpeed;
+	public float accelerate;
+	public bool isFollowing;
+	public bool isFiring;
+	public float distance;
+	public float AttackingDistance;
+	public float FiringDistance;
+	public GameObject bullet;
+	public GameObject muzzleFlash;
+	public float totaltime;
+	public int totaltimeInt;
+	public GameObject bulletPoint;
+	public AudioClip fireSound;
+	public int isDead;
+	public GameObject deadRagdoll;
+	public int ragdollInt;
+	void Awake()
+	{
+		player = GameObject.FindGameObjectWithTag("Player");
+		bullet = Resources.Load("Bullet",typeof(GameObject)) as GameObject;
+		deadRagdoll = Resources.Load("HumanRagdoll",typeof(GameObject))as GameObject;
+		fireSound = Resources.Load("FireSound",typeof(AudioClip)) as AudioClip;
+		totalWaypoints = waypoints.Length;
+		// Start index is random within the array; patrol still wraps after index 2.
+		currentWayPoint = Random.Range(0,totalWaypoints);
+		rotationSpeed = 3.0f;
+		accelerate = 1.0f;
+		isDead = 0;
+		ragdollInt = 1;
+	}
+	// Use this for initialization
+	void Start () 
+	{
+		totaltime = 1.5f;
+		totaltimeInt = 1;
+		isFollowing = false;
+		isFiring = false;
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		if(isDead < 3)
+		{
+			
+			distance = Vector3.Distance(transform.position, player.transform.position);
+			
+			
+			// Exact-threshold distances leave the previous follow/fire flags unchanged.
+			if(distance > AttackingDistance)
+			{
+				isFollowing = false;
+				isFiring = false;
+			}
+			else if(distance < AttackingDistance && distance > FiringDistance)
+			{
+				isFollowing = true;
+				isFiring = false;
+			}
+			else if(distance < FiringDistance)
+			{
+				isFiring = true;
+				isFollowing = false;
+			}
+			
+			if(isFollowing == true)
+			{
+				GetComponent<NavMeshAgent>().Resume();
+				
+				transform.LookAt(new Vector3(player.transform.position.x,gameObject.transform.position.y,player.transform.position.z));
+				
+				GetComponent<NavMeshAgent>().SetDestination(player.transform.position);
+				
+				GetComponent<Animation>().CrossFade("RunForward");
+				
+				
+				
+			}
+			else if(isFiring == true)
+			{
+				transform.LookAt(new Vector3(player.transform.position.x,gameObject.transform.position.y,player.transform.position.z));
+				
+				GetComponent<NavMeshAgent>().Stop();
+				
+				GetComponent<Animation>()["ShootStraight"].speed = 0.48f;
+				
+				GetComponent<Animation>().CrossFade("ShootStraight");
+				
+				BulletSpawning();
+			}
+			else if(isFollowing == false && isFiring == false)
+			{
+				currentWaypointDistance = Vector3.Distance(transform.position, waypoints[currentWayPoint].transform.position);
+				
+				
+				
+				if(currentWaypointDistance < 2)
+				{
+					currentWayPoint = currentWayPoint+1;
+					// Only waypoints 0 to 2 are visited.
+					if(currentWayPoint > 2)
+					{
+						currentWayPoint = 0;
+					}
+				}
+				walk();
+				GetComponent<Animation>().CrossFade("@-walk_01");
+				
+			}
+		}
+		else if(ragdollInt == 1)
+		{
+			
+			// No ragdoll here; the enemy is just removed, once.
+			ragdollInt = 2;
+			Destroy(gameObject);
+		}
+	}
+	void BulletSpawning()
+	{
+		totaltime = totaltime-Time.deltaTime;
+		// Fires once in the last 0.1 s of each 1.5 s countdown, then resets.
+		if(totaltime < 0.1f && totaltime > 0)
+		{
+			if(totaltimeInt == 1)
+			{
+				totaltimeInt = 2;
+				Instantiate(bullet,bulletPoint.transform.position,bulletPoint.transform.rotation);
+				muzzleFlash.SetActive(true);
+				GetComponent<AudioSource>().PlayOneShot(fireSound);
+			}
+		}
+		else
+		{
+			muzzleFlash.SetActive(false);
+		}
+		if(totaltime < 0)
+		{
+			totaltime = 1.5f;
+			totaltimeInt = 1;
+		}
+	}
+	
+	void walk()
+	{		
+		//Rotation
+		Quaternion rotation = Quaternion.LookRotation(waypoints[currentWayPoint].transform.position - transform.position);
+		transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * rotationSpeed);
+		
+		//Forward Moment
+		Vector3 direction = waypoints[currentWayPoint].transform.position - transform.position;
+		// Forward speed scales with how squarely it faces the waypoint: 2 ahead, 1 sideways, 0
+		// behind.
+		float angle = Vector3.Dot(direction.normalized, transform.forward);
+		float finalAceelerate = accelerate + angle;
+		transform.Translate(0, 0, Time.deltaTime * finalAceelerate);
+	}
+}
