@@ -32,9 +32,9 @@ public class FunctionScript : MonoBehaviour {
 
 	void Start () 
 	{
-		// Sound key 0 mutes: SoundOn stores 0 and SoundOff stores 1, so the stored value is the
-		// opposite of what the button names suggest.
-		if(PlayerPrefs.GetInt("Sound") == 0)
+		// Sound key 1 mutes: SoundOff stores 1 and SoundOn stores 0, and a missing key reads as 0,
+		// the sound-on state.
+		if(PlayerPrefs.GetInt("Sound") == 1)
 		{
 			AudioListener.volume = 0;
 		}
