@@ -99,18 +99,21 @@ public class EnemyAINavMeshLevel3 : MonoBehaviour {
 				
 				BulletSpawning();
 			}
-			else if(isFollowing == false && isFiring == false)
+			else if(isFollowing == false && isFiring == false && currentWayPoint != totalWaypoints)
 			{
 				currentWaypointDistance = Vector3.Distance(transform.position, waypoints[currentWayPoint].transform.position);
 
-					// No wrap: after the last waypoint the index runs past the array end and the
-					// next lookup throws.
+					// No wrap: past the last waypoint the enemy holds there, and still chases and
+					// fires.
 					if(currentWaypointDistance < 2)
 					{
 						currentWayPoint = currentWayPoint+1;
 					}
-					walk();
-					GetComponent<Animation>().CrossFade("RunForward");
+					if(currentWayPoint != totalWaypoints)
+					{
+						walk();
+						GetComponent<Animation>().CrossFade("RunForward");
+					}
 				
 				
 			}

@@ -22,8 +22,11 @@ public class TruckMoving : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-
-		Walking();
+		// Once past the last waypoint the truck stands there.
+		if(currentWayPoint != totalWaypoints)
+		{
+			Walking();
+		}
 	}
 	public void Walking()
 	{
@@ -31,13 +34,15 @@ public class TruckMoving : MonoBehaviour {
 		
 		
 		
-		// Index is never wrapped, so passing the last waypoint makes the next lookup go past the
-		// array end.
+		// The index is not wrapped: reaching the last waypoint ends the drive.
 		if(currentWaypointDistance < 2)
 		{
 			currentWayPoint = currentWayPoint+1;
 		}
-		walk();
+		if(currentWayPoint != totalWaypoints)
+		{
+			walk();
+		}
 		
 	}
 	void walk()
