@@ -2,6 +2,7 @@
 // the application, with only the members the scripts call. There is no renderer, no audio output
 // and no navmesh.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -109,8 +110,8 @@ namespace UnityEngine
 		}
 	}
 
-	// Keeps the clip playing and each clip's state; no poses.
-	public class Animation : Component
+	// Keeps the clip playing and each clip's state; no poses. Enumerating it gives the states.
+	public class Animation : Component, IEnumerable
 	{
 		string playing;
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -121,7 +122,7 @@ namespace UnityEngine
 			{
 				if (!states.TryGetValue(name, out AnimationState state))
 				{
-					states[name] = state = new AnimationState();
+					states[name] = state = new AnimationState { name = name };
 				}
 				return state;
 			}
@@ -129,17 +130,23 @@ namespace UnityEngine
 
 		public void CrossFade(string animation)
 		{
-			playing = animation;
+			playing = this[animation].name;
 		}
 
 		public bool IsPlaying(string name)
 		{
 			return playing == name;
 		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return states.Values.GetEnumerator();
+		}
 	}
 
 	public class AnimationState
 	{
+		public string name;
 		public float speed = 1f;
 	}
 
