@@ -99,8 +99,7 @@ public static class Example
 		enemy.aiTypes = aiType;
 		enemy.waypoints = Waypoints(x, z, x + 10, z, x + 10, z + 10);
 		enemy.muzzleFlash = new GameObject("MuzzleFlash");
-		enemy.bulletPoint = Asleep("BulletPoint", x, z - 1);
-		enemy.bulletPoint.SetActive(true);
+		enemy.bulletPoint = At("BulletPoint", x, z - 1);
 		o.SetActive(true);
 		return enemy;
 	}
@@ -110,17 +109,23 @@ public static class Example
 		GameObject[] waypoints = new GameObject[xz.Length / 2];
 		for (int i = 0; i < waypoints.Length; i++)
 		{
-			waypoints[i] = Asleep("Waypoint", xz[2 * i], xz[2 * i + 1]);
+			waypoints[i] = At("Waypoint", xz[2 * i], xz[2 * i + 1]);
 			waypoints[i].AddComponent<TPSA_AI_WayPoint>();
-			waypoints[i].SetActive(true);
 		}
 		return waypoints;
 	}
 
-	static GameObject Asleep(string name, float x, float z)
+	static GameObject At(string name, float x, float z)
 	{
 		GameObject o = new GameObject(name);
 		o.transform.position = new Vector3(x, 0, z);
+		return o;
+	}
+
+	// Starts inactive: a hidden panel, or an object whose scripts wake once its scene fields are set.
+	static GameObject Asleep(string name, float x, float z)
+	{
+		GameObject o = At(name, x, z);
 		o.SetActive(false);
 		return o;
 	}
