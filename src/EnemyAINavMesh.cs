@@ -65,6 +65,7 @@ public class EnemyAINavMesh : MonoBehaviour {
 			// state carries over.
 			if(distance > AttackingDistance)
 			{
+				GetComponent<NavMeshAgent>().Stop();
 				isFollowing = false;
 				isFiring = false;
 			}
@@ -112,9 +113,8 @@ public class EnemyAINavMesh : MonoBehaviour {
 						if(currentWaypointDistance < 2)
 						{
 							currentWayPoint = currentWayPoint+1;
-							// Wraps after index 2, so only the first three waypoints are patrolled
-							// whatever the array length.
-							if(currentWayPoint > 2)
+							// Wraps after the last waypoint.
+							if(currentWayPoint == totalWaypoints)
 							{
 								currentWayPoint = 0;
 							}

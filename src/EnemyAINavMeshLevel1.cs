@@ -33,7 +33,7 @@ public class EnemyAINavMeshLevel1 : MonoBehaviour {
 		deadRagdoll = Resources.Load("HumanRagdoll",typeof(GameObject))as GameObject;
 		fireSound = Resources.Load("FireSound",typeof(AudioClip)) as AudioClip;
 		totalWaypoints = waypoints.Length;
-		// Start index is random within the array; patrol still wraps after index 2.
+		// Start index is random within the array.
 		currentWayPoint = Random.Range(0,totalWaypoints);
 		rotationSpeed = 3.0f;
 		accelerate = 1.0f;
@@ -61,6 +61,7 @@ public class EnemyAINavMeshLevel1 : MonoBehaviour {
 			// Exact-threshold distances leave the previous follow/fire flags unchanged.
 			if(distance > AttackingDistance)
 			{
+				GetComponent<NavMeshAgent>().Stop();
 				isFollowing = false;
 				isFiring = false;
 			}
@@ -109,8 +110,8 @@ public class EnemyAINavMeshLevel1 : MonoBehaviour {
 				if(currentWaypointDistance < 2)
 				{
 					currentWayPoint = currentWayPoint+1;
-					// Only waypoints 0 to 2 are visited.
-					if(currentWayPoint > 2)
+					// Wraps after the last waypoint.
+					if(currentWayPoint == totalWaypoints)
 					{
 						currentWayPoint = 0;
 					}

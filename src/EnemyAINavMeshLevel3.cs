@@ -61,6 +61,7 @@ public class EnemyAINavMeshLevel3 : MonoBehaviour {
 			// A distance equal to a threshold keeps the previous state.
 			if(distance > AttackingDistance)
 			{
+				GetComponent<NavMeshAgent>().Stop();
 				isFollowing = false;
 				isFiring = false;
 			}

@@ -61,6 +61,7 @@ public class EnemyAINavMeshStationary : MonoBehaviour {
 			// Equal-to-threshold distances fall through every branch.
 			if(distance > AttackingDistance)
 			{
+				GetComponent<NavMeshAgent>().Stop();
 				isFollowing = false;
 				isFiring = false;
 			}
@@ -108,8 +109,8 @@ public class EnemyAINavMeshStationary : MonoBehaviour {
 				if(currentWaypointDistance < 2)
 				{
 					currentWayPoint = currentWayPoint+1;
-					// Patrol is limited to the first three waypoints.
-					if(currentWayPoint > 2)
+					// Wraps after the last waypoint.
+					if(currentWayPoint == totalWaypoints)
 					{
 						currentWayPoint = 0;
 					}

@@ -152,24 +152,30 @@ public class EnemyTests : SceneTest
 		ChasesThenStopsToShoot<EnemyAINavMeshStationary>(0);
 	}
 
-	static List<int> Patrol<T>() where T : Component, new()
+	// The player comes into chasing range for a frame, then leaves it.
+	static List<int> Patrol<T>(params float[] xz) where T : Component, new()
 	{
 		Host.Clear();
-		Player(0, 0);
-		T enemy = Enemy<T>(0, 60, Waypoints(0, 68, 8, 68, 8, 60, 0, 60));
+		GameObject player = Player(0, 45);
+		T enemy = Enemy<T>(0, 60, Waypoints(xz.Length > 0 ? xz : new float[] { 0, 68, 8, 68, 8, 60, 0, 60 }));
 		dynamic ai = enemy;
 		ai.AttackingDistance = 20f;
 		ai.FiringDistance = 10f;
+		Host.Frame(0.05f);
+		player.transform.position = new Vector3(0, 0, 0);
 		return Visits(enemy, 60f);
 	}
 
 	[Fact]
-	public void NavMeshEnemiesFarAwayPatrolTheFirstThreeWaypoints()
+	public void NavMeshEnemiesFarAwayPatrolAllTheirWaypointsAfterAChase()
 	{
 		foreach (List<int> visits in new[] { Patrol<EnemyAINavMesh>(), Patrol<EnemyAINavMeshLevel1>(), Patrol<EnemyAINavMeshStationary>() })
 		{
-			Assert.DoesNotContain(3, visits.GetRange(1, visits.Count - 1));
-			Assert.Contains("2,0,1,2,0", string.Join(",", visits));
+			Assert.Contains("1,2,3,0,1", string.Join(",", visits));
+		}
+		foreach (List<int> visits in new[] { Patrol<EnemyAINavMesh>(0, 68, 8, 68), Patrol<EnemyAINavMeshLevel1>(0, 68, 8, 68), Patrol<EnemyAINavMeshStationary>(0, 68, 8, 68) })
+		{
+			Assert.Contains("0,1,0,1", string.Join(",", visits));
 		}
 	}
 
