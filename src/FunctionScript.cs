@@ -59,8 +59,7 @@ public class FunctionScript : MonoBehaviour {
 	void Update () 
 	{
 		// Truncates to whole seconds for display, e.g. 12.9 shows as 12.
-		int xx = (int)gameMaster.totalTimeOfGame;
-		timeLAbel.GetComponent<UILabel>().text =""+xx;
+		timeLAbel.GetComponent<UILabel>().text =""+(int)gameMaster.totalTimeOfGame;
 		pointsLabel.GetComponent<UILabel>().text = ""+gameMaster.PointsToShow;
 		enemiesLabel.GetComponent<UILabel>().text = ""+gameMaster.EnemiesToShow+" / "+gameMaster.tempEnemies;
 		// The UISprite width is the bar length directly, so this value is in pixels.
