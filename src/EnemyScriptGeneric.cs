@@ -169,15 +169,13 @@ public class EnemyScriptGeneric : MonoBehaviour {
 
 	void walk ()
 	{
-		Quaternion rotation;
-		rotation = Quaternion.LookRotation (waypoints [currentWayPoint].transform.position - transform.position);
+		Quaternion rotation = Quaternion.LookRotation (waypoints [currentWayPoint].transform.position - transform.position);
 		transform.rotation = Quaternion.Slerp (transform.rotation, rotation, Time.deltaTime * rotationSpeed);
 		Vector3 direction = waypoints [currentWayPoint].transform.position - transform.position;
-		// y is the cosine between facing and the waypoint direction, from -1 to 1. With accelerate
-		// 1, speed is 2 units/s facing the waypoint and 0 facing away.
-		var y = Vector3.Dot (direction.normalized, transform.forward);
-		float accelerateFactor;
-		accelerateFactor = accelerate + y;
+		// angle is the cosine between facing and the waypoint direction, from -1 to 1. With
+		// accelerate 1, speed is 2 units/s facing the waypoint and 0 facing away.
+		float angle = Vector3.Dot (direction.normalized, transform.forward);
+		float accelerateFactor = accelerate + angle;
 		transform.Translate (0, 0, Time.deltaTime * accelerateFactor);
 	}
 	
