@@ -171,7 +171,7 @@ public class EnemyAINavMesh : MonoBehaviour {
 		// Dot is 1 facing the waypoint and -1 facing away, so speed runs from accelerate+1 down to
 		// accelerate-1; with accelerate 1, e.g. 2 units/s ahead, 0 when turned fully away.
 		float angle = Vector3.Dot(direction.normalized, transform.forward);
-		float finalAceelerate = accelerate + angle;
-		transform.Translate(0, 0, Time.deltaTime * finalAceelerate);
+		float finalAccelerate = accelerate + angle;
+		transform.Translate(0, 0, Time.deltaTime * finalAccelerate);
 	}
 }

@@ -165,7 +165,7 @@ public class EnemyAINavMeshLevel1 : MonoBehaviour {
 		// Forward speed scales with how squarely it faces the waypoint: 2 ahead, 1 sideways, 0
 		// behind.
 		float angle = Vector3.Dot(direction.normalized, transform.forward);
-		float finalAceelerate = accelerate + angle;
-		transform.Translate(0, 0, Time.deltaTime * finalAceelerate);
+		float finalAccelerate = accelerate + angle;
+		transform.Translate(0, 0, Time.deltaTime * finalAccelerate);
 	}
 }

@@ -163,7 +163,7 @@ public class EnemyAINavMeshLevel3 : MonoBehaviour {
 		Vector3 direction = waypoints[currentWayPoint].transform.position - transform.position;
 		float angle = Vector3.Dot(direction.normalized, transform.forward);
 		// E.g. facing the waypoint gives 4 units/s, turned sideways 3.
-		float finalAceelerate = accelerate + angle;
-		transform.Translate(0, 0, Time.deltaTime * finalAceelerate);
+		float finalAccelerate = accelerate + angle;
+		transform.Translate(0, 0, Time.deltaTime * finalAccelerate);
 	}
 }

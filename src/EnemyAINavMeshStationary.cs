@@ -163,7 +163,7 @@ public class EnemyAINavMeshStationary : MonoBehaviour {
 		Vector3 direction = waypoints[currentWayPoint].transform.position - transform.position;
 		float angle = Vector3.Dot(direction.normalized, transform.forward);
 		// Speed is 1 plus the facing dot, so it halts when the waypoint is directly behind.
-		float finalAceelerate = accelerate + angle;
-		transform.Translate(0, 0, Time.deltaTime * finalAceelerate);
+		float finalAccelerate = accelerate + angle;
+		transform.Translate(0, 0, Time.deltaTime * finalAccelerate);
 	}
 }

@@ -77,7 +77,7 @@ public class HumanMovement : MonoBehaviour {
 		//Forward Moment
 		Vector3 direction = waypoints[currentWayPoint].transform.position - transform.position;
 		float angle = Vector3.Dot(direction.normalized, transform.forward);
-		float finalAceelerate = accelerate + angle;
-		transform.Translate(0, 0, Time.deltaTime * finalAceelerate);
+		float finalAccelerate = accelerate + angle;
+		transform.Translate(0, 0, Time.deltaTime * finalAccelerate);
 	}
 }

@@ -56,7 +56,7 @@ public class TruckMoving : MonoBehaviour {
 		float angle = Vector3.Dot(direction.normalized, transform.forward);
 		// Speed 0 to 2 units/s depending on facing; it slows in turns and stops if the waypoint is
 		// behind.
-		float finalAceelerate = accelerate + angle;
-		transform.Translate(0, 0, Time.deltaTime * finalAceelerate);
+		float finalAccelerate = accelerate + angle;
+		transform.Translate(0, 0, Time.deltaTime * finalAccelerate);
 	}
 }
